@@ -25,13 +25,13 @@ public class ScriptTests {
 	}
 
 	// a LaserBeam 5 above the origin, with a beam prefab of three vertices
-	static void Emitter( Material material, Color colour, float range ) {
+	static LaserBeam Emitter( Material material, Color colour, float range ) {
 		GameObject prefab = new GameObject( "Beam" );
 		prefab.AddComponent<MeshFilter>().mesh = new Mesh { vertices = new Vector3[ 3 ] };
 		prefab.AddComponent<Renderer>();
 		GameObject emitter = new GameObject( "Emitter" );
 		emitter.transform.position = new Vector3( 0, 5, 0 );
-		Scene.Set( emitter.AddComponent<LaserBeam>(), ( "beam", prefab ), ( "material", material ), ( "colour", colour ), ( "damage", 2f ), ( "radius", 0.5f ), ( "range", range ) );
+		return Scene.Set( emitter.AddComponent<LaserBeam>(), ( "beam", prefab ), ( "material", material ), ( "colour", colour ), ( "damage", 2f ), ( "radius", 0.5f ), ( "range", range ), ( "rotation", 0.01f ) );
 	}
 
 	[Fact]
@@ -106,9 +106,12 @@ public class ScriptTests {
 		GameObject player = Player();
 		Material material = new Material();
 		Color red = new Color( 1, 0, 0 );
-		Emitter( material, red, 8f );
+		LaserBeam script = Emitter( material, red, 8f );
 		Scene.Frame( 0.1f );
 		Assert.Equal( 8f, Health( player ) );
+		object rotW = Scene.Get( script, "rotW" );
+		Scene.Frame( 0.1f );
+		Assert.Equal( rotW, Scene.Get( script, "rotW" ) );	// w sweeps on from 1
 		Transform container = GameObject.Find( "Beam Container" ).transform;
 		GameObject beam = GameObject.Find( "Beam(Clone)" );
 		Assert.Equal( new Vector3( 0, 4.5f, 0 ), container.position );
@@ -127,6 +130,7 @@ public class ScriptTests {
 		Emitter( null, default, -1f );
 		Scene.Frame( 0.1f );
 		Assert.Equal( 8f, Health( player ) );
+		Assert.Equal( 1000f, GameObject.Find( "Beam(Clone)" ).transform.localScale.y );
 	}
 
 	[Fact]

@@ -63,12 +63,15 @@ public class LaserBeam : MonoBehaviour {
 		
 		Quaternion quatIdentity = Quaternion.identity;
 		
-		Vector3 pos = origin - new Vector3( 0, range, 0 );
+		// an unlimited beam is drawn as far as a laser's maxRange
+		float length = ( range == Mathf.Infinity ) ? 1000f : range;
+		
+		Vector3 pos = origin - new Vector3( 0, length, 0 );
 		
 		GameObject beamInstance = Instantiate( beam, pos, quatIdentity ) as GameObject;
 		beamInstance.transform.parent = beamContainer.transform;
 		
-		beamInstance.transform.localScale = new Vector3( radius, range, radius );
+		beamInstance.transform.localScale = new Vector3( radius, length, radius );
 		
 		beamInstance.renderer.material = material;
 		
@@ -137,7 +140,8 @@ public class LaserBeam : MonoBehaviour {
 		beamContainer.transform.rotation = rotObject;
 		print( "beamContainer Quad = " + beamContainer.transform.rotation );
 		
-		if( rotObject.w >= 0.2 || rotObject.w <= -0.2 ) {
+		// w is 1 at rest
+		if( rotObject.w >= 1.2 || rotObject.w <= 0.8 ) {
 			rotW = -rotW;
 		}
 		
